@@ -121,6 +121,7 @@ public class SoundManager : MonoBehaviour {
 		CommonEvents.CharacterTeleported += RobotTeleportDisappearEventHandler;
 		CommonEvents.FloorTileBreakEvent += FloorTileBreakEventHandler;
         CommonEvents.UnlimJump += UnlimJumpHandler;
+        CommonEvents.Teleport += TeleportHandler;
     }
 
 	void OnDestroy() {
@@ -137,6 +138,7 @@ public class SoundManager : MonoBehaviour {
 		CommonEvents.CharacterTeleported -= RobotTeleportDisappearEventHandler;
 		CommonEvents.FloorTileBreakEvent -= FloorTileBreakEventHandler;
         CommonEvents.UnlimJump -= UnlimJumpHandler;
+        CommonEvents.Teleport -= TeleportHandler;
 	}
 
     private void GameSwipeHandler(CommonEvents.SwipeType t)

@@ -43,11 +43,9 @@ namespace Quest1.Character {
                 CommonEvents.OnShowMessage( GUI.MessageDictionary.GetMessage( GUI.MessageType.GetKey));
             }
 
-            // Tests this object's own tag, not the collided object's; only a carrier tagged "Key"
-            // is deactivated.
-            if (gameObject.CompareTag("Key"))
+            if (otherObj.gameObject.CompareTag("Key"))
             {                
-                gameObject.SetActive(false);
+                otherObj.gameObject.SetActive(false);
             }
 		}
 	}
