@@ -59,12 +59,13 @@ namespace UnityEngine
 		{
 			Time.deltaTime = Time.timeScale / FrameRate;
 			Time.timeSinceLevelLoad += Time.deltaTime;
-			foreach (var b in Running().Where(b => !b.started))
+			foreach (var b in Running())
 			{
+				if (b.started || !IsRunning(b)) continue;
 				b.started = true;
 				Call(b, "Start");
 			}
-			foreach (var b in Running().Where(b => b.started)) if (IsRunning(b)) Call(b, "Update");
+			foreach (var b in Running()) if (b.started && IsRunning(b)) Call(b, "Update");
 			if (sceneToLoad != null)
 			{
 				var sceneName = sceneToLoad;

@@ -81,14 +81,14 @@ namespace UnityEngine
 
 		public GameObject(string name, params Type[] components) : this(name, true, components) { }
 
-		internal GameObject(string name, bool inScene, Type[] components)
+		internal GameObject(string name, bool inScene, Type[] componentTypes)
 		{
 			this.name = name;
 			this.inScene = inScene;
 			activeSelf = true;
-			var transformType = components.FirstOrDefault(t => typeof(Transform).IsAssignableFrom(t)) ?? typeof(Transform);
+			var transformType = componentTypes.FirstOrDefault(t => typeof(Transform).IsAssignableFrom(t)) ?? typeof(Transform);
 			transform = (Transform)Attach(transformType);
-			foreach (var t in components) if (t != transformType) AddComponent(t);
+			foreach (var t in componentTypes) if (t != transformType) AddComponent(t);
 			if (inScene) Host.objects.Add(this);
 		}
 
