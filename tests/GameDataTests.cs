@@ -80,7 +80,7 @@ public class GameDataTests : GameTest
 		var creator = Find<CharacterButtonsCreator>("/Characters");
 		var tiles = creator.GetComponentsInChildren<CharacterSelectionBoxButton>();
 		Assert.Equal(new[] { "1", "2", "3", "4", "5", "6", "7" }, tiles.Select(t => t.CharacterID));
-		Assert.NotNull(GameObject.Find("Character7(Clone)"));
+		Assert.False(GameObject.Find("Character7(Clone)").GetComponent<CharacterMotions>().enabled);
 		Assert.Equal(2, creator.CurrentCharacter);
 		Assert.Equal(-1.26f, creator.transform.localPosition.x, 3);
 

@@ -220,7 +220,6 @@ public class LevelTests : GameTest
 	[Fact]
 	public void AKeyIsTakenFromTheLevelAndItsCopyFollowsTheCharacter()
 	{
-		Resources.Load<GameObject>("Prefabs/Characters/KeyGoldOnCharacter").AddComponent<CharacterTransformBind>();
 		Load(Scenes.Level);
 		var character = GameObject.Find("Character");
 		var key = GameObject.Find("Key");

@@ -87,7 +87,8 @@ namespace UnityEngine
 
 	/// <summary>
 	/// Reads the Resources folder beside the game's assembly: .json and .txt files as TextAssets,
-	/// sound files as AudioClips, .prefab files as prefabs. Each asset is read once.
+	/// sound files as AudioClips, .prefab files as prefabs whose lines are their components' full
+	/// type names. Each asset is read once.
 	/// </summary>
 	public static class Resources
 	{
@@ -119,9 +120,14 @@ namespace UnityEngine
 				case ".mp3":
 					return new AudioClip { name = name };
 				case ".prefab":
-					return Host.Prefab(name);
+					return Host.Prefab(name, File.ReadAllLines(file).Where(l => l.Trim() != "").Select(FindType).ToArray());
 			}
 			return null;
+		}
+
+		static Type FindType(string fullName)
+		{
+			return AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(fullName.Trim())).First(t => t != null);
 		}
 	}
 }
