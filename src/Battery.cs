@@ -20,6 +20,8 @@ public class Battery : MonoBehaviour {
 	public Sprite Charge1;
 	public Sprite Charge0;
 
+	bool emptyShown = false;
+
 	// Use this for initialization
 	void Start () {
 		image = GetComponent<Image>( );
@@ -47,8 +49,11 @@ public class Battery : MonoBehaviour {
 				break;
 			case 0:
 				image.sprite = Charge0;
-				// Runs every frame while charge is 0, so the message is raised repeatedly.
-				CommonEvents.OnShowMessage( "Батарейка села...");
+				// Runs every frame while charge is 0; the message is raised on the first one only.
+				if (!emptyShown) {
+					CommonEvents.OnShowMessage( "Батарейка села...");
+					emptyShown = true;
+				}
 				break;
 		}
 	}

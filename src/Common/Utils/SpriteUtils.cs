@@ -4,14 +4,15 @@ namespace Common.Utils
 	{
 		/// <summary>
 		/// Keeps the left part of the sprite: with width 200 and percent 0.5 the rect is 100 wide
-		/// at full height. The rect starts at texture origin (0,0), not at the sprite's own texture
-		/// rect.
+		/// at full height. The rect starts where the sprite's own texture rect starts, and the pivot
+		/// keeps the left part where it stood in the source.
 		/// </summary>
 		static public UnityEngine.Sprite GetCropSpriteWidthByPercent(UnityEngine.Sprite sourceSprite, float percent, int spriteWidth, int spriteHeight)
 		{
 			return UnityEngine.Sprite.Create(sourceSprite.texture,
-			                                 new UnityEngine.Rect(0, 0, spriteWidth*percent, spriteHeight),
-			                                 sourceSprite.bounds.min,
+			                                 new UnityEngine.Rect(sourceSprite.textureRect.x, sourceSprite.textureRect.y, spriteWidth*percent, spriteHeight),
+			                                 new UnityEngine.Vector2(-sourceSprite.bounds.min.x * sourceSprite.pixelsPerUnit / (spriteWidth*percent),
+			                                                         -sourceSprite.bounds.min.y * sourceSprite.pixelsPerUnit / spriteHeight),
 			                                 sourceSprite.pixelsPerUnit);
 		}
 		
